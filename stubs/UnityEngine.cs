@@ -164,12 +164,8 @@ namespace UnityEngine
 
     public struct Vector2
     {
-        public float x;
-        public float y;
         public Vector2(float x, float y)
         {
-            this.x = x;
-            this.y = y;
         }
     }
 
@@ -207,16 +203,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
