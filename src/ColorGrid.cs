@@ -47,6 +47,13 @@ public class ColorGrid : MonoBehaviour
 
     public void RefreshTexture()
     {
+        // Free the last texture and sprite, which the engine does not release on its own
+        if (gridImage.sprite != null)
+        {
+            Destroy(gridImage.sprite.texture);
+            Destroy(gridImage.sprite);
+        }
+
         // Create a new texture to represent the entire grid
         Texture2D gridTexture = new Texture2D(width, height);
         for (int x = 0; x < width; x++)

@@ -48,6 +48,11 @@ namespace UnityEngine
 
     public class Object
     {
+        /// <summary>
+        /// Stand-in only: set by Destroy, where the engine would free the object.
+        /// </summary>
+        public bool destroyed { get; private set; }
+
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
             GameObject copy = new GameObject(original.name);
@@ -65,9 +70,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            GameObject gameObject = (GameObject)obj;
-            gameObject.transform.parent = null;
-            Remove(gameObject);
+            obj.destroyed = true;
+            if (obj is GameObject gameObject)
+            {
+                gameObject.transform.parent = null;
+                Remove(gameObject);
+            }
         }
 
         private static void Remove(GameObject gameObject)

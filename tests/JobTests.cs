@@ -331,9 +331,11 @@ public class JobTests : IDisposable
     {
         Scenes.Open("BritishEmpire");
         ColorGrid grid = Get<ColorGrid>();
-        Assert.Equal(Color.white, grid.GetComponent<SpriteRenderer>().sprite.texture.GetPixel(9, 9));
+        Sprite first = grid.GetComponent<SpriteRenderer>().sprite;
+        Assert.Equal(Color.white, first.texture.GetPixel(9, 9));
         Color red = new Color(1, 0, 0, 1);
         grid.SetPixelChecked(2, 3, red);
+        Assert.True(first.destroyed && first.texture.destroyed);
         Texture2D texture = grid.GetComponent<SpriteRenderer>().sprite.texture;
         Assert.Equal(red, texture.GetPixel(2, 3));
         Assert.Equal(Color.white, texture.GetPixel(3, 2));
