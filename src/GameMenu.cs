@@ -72,7 +72,7 @@ public class GameMenu : MonoBehaviour
             }
             if (isSaving)
             {
-                save.ch();
+                save.SaveGame();
                 isSaving = false;
             }
             if (isCitying)

@@ -25,7 +25,7 @@ public class GameSaver : MonoBehaviour
         }
     }
 
-    public void ch()
+    public void SaveGame()
     {
         GameSaveData saveData = new GameSaveData { map = SceneManager.GetActiveScene().name, kingdoms = data.kingdoms, borders = data.borders, leaders = data.leaders, cities = tiles.cities };
         File.WriteAllText(Path.Combine(Application.persistentDataPath, saveInput.text + ".json"), JsonUtility.ToJson(saveData));
