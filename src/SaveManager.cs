@@ -34,9 +34,7 @@ public class SaveManager : MonoBehaviour
         {
             GameObject newButton = Instantiate(loadButton, loadPanel);
             newButton.GetComponentInChildren<Text>().text = fileName;
-            // The lambda captures this copy of the name, so each button passes its own file name.
-            string fileNameCopy = fileName;
-            newButton.GetComponent<Button>().onClick.AddListener(() => LoadGame(fileNameCopy));
+            newButton.GetComponent<Button>().onClick.AddListener(() => LoadGame(fileName));
         }
     }
     public GameSaveData LoadGameData(string fileName)

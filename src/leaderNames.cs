@@ -7,19 +7,18 @@ public class leaderNames : MonoBehaviour
     public List<string> leaderName;
     public leaderNames()
     {
-        List<string> leaderNames = new List<string>();
-        leaderNames.Add("Aldric Thornby");
-        leaderNames.Add("Edwin the Pilot");
-        leaderNames.Add("Osric Halloway");
-        leaderNames.Add("Gerald Ashcombe");
-        leaderNames.Add("Aldric Merriwether Jr");
-        leaderNames.Add("Corwin Thornby");
-        leaderNames.Add("Dorian Pell");
-        leaderNames.Add("OrrinPilot");
-        leaderNames.Add("Aldric Merriwether III");
-        leaderNames.Add("Osric Brenley");
-        leaderNames.Add("Derpy Derp");
-        leaderNames.Add("Wat "); 
-        leaderName = leaderNames;
+        leaderName = new List<string>();
+        leaderName.Add("Aldric Thornby");
+        leaderName.Add("Edwin the Pilot");
+        leaderName.Add("Osric Halloway");
+        leaderName.Add("Gerald Ashcombe");
+        leaderName.Add("Aldric Merriwether Jr");
+        leaderName.Add("Corwin Thornby");
+        leaderName.Add("Dorian Pell");
+        leaderName.Add("OrrinPilot");
+        leaderName.Add("Aldric Merriwether III");
+        leaderName.Add("Osric Brenley");
+        leaderName.Add("Derpy Derp");
+        leaderName.Add("Wat "); 
     }
 }
