@@ -67,6 +67,6 @@ public class ColorGrid : MonoBehaviour
 
         // Set the SpriteRenderer to display the grid image
         gridImage.sprite = Sprite.Create(gridTexture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
-        gridImage.transform.localScale = new Vector3(1, 1, 1); // Scale the image appropriately in the scene
+        gridImage.transform.localScale = Vector3.one; // Scale the image appropriately in the scene
     }
 }

@@ -152,7 +152,7 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         public Vector3 position;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = Vector3.one;
         private Transform parentTransform;
         private List<Transform> children = new List<Transform>();
 
@@ -191,6 +191,7 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 one => new Vector3(1, 1, 1);
     }
 
     public struct Color
